@@ -118,7 +118,7 @@ public class TyperController : MonoBehaviour
     {
         // Case-sensitive: the bank stores lowercase words, so typing with Shift or Caps Lock never
         // matches.
-        return remainingWord.IndexOf(letter) == 0;
+        return remainingWord.IndexOf(letter, System.StringComparison.Ordinal) == 0;
     }
 
     private void RemoveLetter()

@@ -59,7 +59,7 @@ public class GameTests
         Assert.Equal(rest, typer.wordOutput.text);
 
         string first = rest.Substring(0, 1);
-        foreach (string keys in new[] { first == "a" ? "b" : "a", first.ToUpper(), first + first })
+        foreach (string keys in new[] { first == "a" ? "b" : "a", first.ToUpper(), first + first, "\b" })
         {
             PlayerLoop.Frame(0.1f, keys);
             Assert.Equal(rest, typer.wordOutput.text);
