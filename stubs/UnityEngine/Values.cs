@@ -18,7 +18,7 @@ namespace UnityEngine
         {
             float dx = target.x - current.x, dy = target.y - current.y;
             float distance = MathF.Sqrt(dx * dx + dy * dy);
-            if (distance <= maxDistanceDelta || distance == 0f)
+            if (distance <= maxDistanceDelta)
             {
                 return target;
             }
