@@ -72,6 +72,8 @@ public class GameTests
         typer.player.transform.localScale = new Vector3(-1f, 1f, 1f);
         PlayerLoop.Frame(0.01f, "");
         string word = typer.wordOutput.text;
+        string next = ((List<string>)typeof(WordBank).GetField("workingWords", BindingFlags.Instance | BindingFlags.NonPublic)
+            .GetValue(typer.wordBank)).Last();
         foreach (char letter in word)
         {
             PlayerLoop.Frame(0.01f, letter.ToString());
@@ -81,8 +83,7 @@ public class GameTests
         Transform projectile = UnityEngine.Object.FindObjectsOfType<Projectile>().Single().transform;
         Assert.Equal(typer.player.transform.position, projectile.position);
         Assert.Equal(-1f, System.Math.Sign(projectile.localScale.x));
-        Assert.NotEqual(word, typer.wordOutput.text);
-        Assert.NotEqual("", typer.wordOutput.text);
+        Assert.Equal(next, typer.wordOutput.text);
 
         Frames(1, 0.25f);
         Assert.True(typer.playerAnimator.GetBool("Attack"));
