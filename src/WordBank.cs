@@ -188,6 +188,6 @@ public class WordBank : MonoBehaviour
         list.Add("Hill");
         list.Add("Trail");
         originalWords = list;
-        this.workingWords = new List<string>();
+        workingWords = new List<string>();
     }
 }
